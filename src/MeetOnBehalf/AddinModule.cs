@@ -303,9 +303,7 @@ namespace MeetOnBehalf
                         }
                     }
                 }
-                finally
-                {
-                }
+                catch { }
             }
         }
 
