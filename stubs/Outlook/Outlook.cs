@@ -57,7 +57,6 @@ namespace Microsoft.Office.Interop.Outlook
     // The host: started for a profile and its user's address entry.
     public class Application : _Application
     {
-        private readonly List<object> addins = new List<object>();
         private readonly ApplicationContext context = new ApplicationContext();
 
         public event Action Startup;
@@ -84,9 +83,7 @@ namespace Microsoft.Office.Interop.Outlook
                         Type type = types.FirstOrDefault(t => string.Compare((Attribute.GetCustomAttribute(t, typeof(ProgIdAttribute)) as ProgIdAttribute)?.Value, name, true) == 0);
                         if (type != null && Equals(addinKey.GetValue("LoadBehavior"), 3))
                         {
-                            Extensibility.IDTExtensibility2 addin = (Extensibility.IDTExtensibility2)Activator.CreateInstance(type);
-                            addins.Add(addin);
-                            addin.OnConnection(this);
+                            ((Extensibility.IDTExtensibility2)Activator.CreateInstance(type)).OnConnection(this);
                         }
                     }
                 }
