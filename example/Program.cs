@@ -21,6 +21,7 @@ static class Program
         {
             Type = "EX",
             Address = "/o=Contoso/ou=Exchange Administrative Group/cn=Recipients/cn=jsmith",
+            ID = "00000000DC5A4D0E",
             AddressEntryUserType = OlAddressEntryUserType.olExchangeUserAddressEntry,
             ExchangeUser = new _ExchangeUser { PrimarySmtpAddress = "john.smith@contoso.com" },
         };

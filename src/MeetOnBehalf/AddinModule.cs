@@ -120,7 +120,9 @@ namespace MeetOnBehalf
                     //UCAddin.LyncAddin.1 - Microsoft Skype for Business Meeting (32-bit)
                     //UCAddin.LyncAddin.1.64 - Microsoft Skype for Business Meeting (64-bit)
                     //UCAddin.LyncAddin.2 - Skype Meeting
-                    if (string.Compare(comAddin.ProgId, "UCAddin.LyncAddin.1", true) == 0)
+                    if (string.Compare(comAddin.ProgId, "UCAddin.LyncAddin.1", true) == 0 ||
+                        string.Compare(comAddin.ProgId, "UCAddin.LyncAddin.1.64", true) == 0 ||
+                        string.Compare(comAddin.ProgId, "UCAddin.LyncAddin.2", true) == 0)
                     {
                         this.blnSkypeMeetingAddinInstalled = true;
                         break;
@@ -262,7 +264,7 @@ namespace MeetOnBehalf
                                     try
                                     {
                                         Microsoft.Office.Interop.Outlook.PropertyAccessor oMeetingPA = oMeetingItem.PropertyAccessor;
-                                        (oMeetingPA as Microsoft.Office.Interop.Outlook._PropertyAccessor).SetProperty(PR_SENT_REPRESENTING_EMAIL_ADDRESS, oRAddressEntry.Address);
+                                        (oMeetingPA as Microsoft.Office.Interop.Outlook._PropertyAccessor).SetProperty(PR_SENT_REPRESENTING_EMAIL_ADDRESS, sSendAs);
                                         (oMeetingPA as Microsoft.Office.Interop.Outlook._PropertyAccessor).SetProperty(PR_SENT_REPRESENTING_ADDRTYPE, "SMTP");
                                         (oMeetingPA as Microsoft.Office.Interop.Outlook._PropertyAccessor).SetProperty(PR_SENT_REPRESENTING_ENTRYID, (oMeetingItem.PropertyAccessor as Microsoft.Office.Interop.Outlook._PropertyAccessor).StringToBinary(oRAddressEntry.ID) as byte[]);
                                     }
@@ -279,8 +281,6 @@ namespace MeetOnBehalf
                             NAR(oRecips);
                         }
                     }
-
-                    NAR(oMeetingItem);
                 }
             }
         }
@@ -426,7 +426,8 @@ namespace MeetOnBehalf
                             if (oUserProp != null)
                             {
                                 AddinExpress.OL.ADXOlForm oInspForm = this.adxOlFormsCollectionItem1.GetForm(oInspector);
-                                oInspForm.Show();
+                                if (oInspForm != null)
+                                    oInspForm.Show();
                             }
                         }
                     }

@@ -80,7 +80,7 @@ namespace AddinExpress.MSO
             }
         }
 
-        // Posts the message to the UI thread; OnSendMessage is raised when it comes back.
+        // Posts the message to the UI thread; OnSendMessage is raised when it comes back, and what it throws goes to the thread's exception handler.
         public void SendMessage(int message)
         {
             if (messageWindow == null)
@@ -88,7 +88,11 @@ namespace AddinExpress.MSO
                 messageWindow = new Control();
                 messageWindow.CreateControl();
             }
-            messageWindow.BeginInvoke(new Action(() => OnSendMessage?.Invoke(this, new ADXSendMessageEventArgs { Message = message })));
+            messageWindow.BeginInvoke(new Action(() =>
+            {
+                try { OnSendMessage?.Invoke(this, new ADXSendMessageEventArgs { Message = message }); }
+                catch (Exception e) { System.Windows.Forms.Application.OnThreadException(e); }
+            }));
         }
     }
 
@@ -172,7 +176,7 @@ namespace AddinExpress.OL
             this.owner = owner;
         }
 
-        // Each new inspector of an item type that an item names gets that item's form in its left subpane.
+        // Each new compose inspector of an item type that an item names gets that item's form in its left subpane.
         internal void Connect(Microsoft.Office.Interop.Outlook.Application outlook)
         {
             outlook.NewInspector += (inspector, folderName) =>
@@ -180,7 +184,7 @@ namespace AddinExpress.OL
                 ADXOlInspectorItemTypes itemType = inspector.CurrentItem is Microsoft.Office.Interop.Outlook.AppointmentItem ? ADXOlInspectorItemTypes.olAppointment : 0;
                 foreach (ADXOlFormsCollectionItem item in Items)
                 {
-                    if ((item.InspectorItemTypes & itemType) == 0)
+                    if ((item.InspectorItemTypes & itemType) == 0 || !inspector.Compose)
                         continue;
                     ADXOlForm form = (ADXOlForm)Activator.CreateInstance(owner.GetType().Assembly.GetType(item.FormClassName, true));
                     form.InspectorObj = inspector;

@@ -37,6 +37,7 @@ namespace Microsoft.Office.Interop.Outlook
     public class _Application
     {
         public const string AddinsKey = @"Software\Microsoft\Office\Outlook\Addins";
+        internal static _Application Current;
         internal NameSpace Session;
         internal readonly List<Inspector> Inspectors = new List<Inspector>();
 
@@ -67,6 +68,7 @@ namespace Microsoft.Office.Interop.Outlook
         public Application(string profileName, AddressEntry currentUser)
         {
             Session = new NameSpace { CurrentProfileName = profileName, CurrentUser = new Recipient { AddressEntry = currentUser } };
+            Current = this;
         }
 
         // Creates and connects each add-in registered with LoadBehavior 3, then raises Startup.
@@ -97,13 +99,19 @@ namespace Microsoft.Office.Interop.Outlook
             System.Windows.Forms.Application.Run(context);
         }
 
-        // Opens the inspector of a new meeting; when the last inspector closes, Outlook quits.
+        // Opens the inspector of a new meeting.
         public Inspector NewMeeting(string subject, params string[] attendees)
         {
             AppointmentItem appointment = new AppointmentItem { Subject = subject };
             foreach (string attendee in attendees)
                 appointment.Recipients.Add(attendee);
-            Inspector inspector = new Inspector { CurrentItem = appointment };
+            return Open(appointment, true);
+        }
+
+        // Opens an inspector of the appointment, to compose or to read it; when the last inspector closes, Outlook quits.
+        public Inspector Open(AppointmentItem appointment, bool compose)
+        {
+            Inspector inspector = new Inspector { CurrentItem = appointment, Compose = compose };
             Inspectors.Add(inspector);
             inspector.SendButton.Click += (s, e) => Send(inspector);
             inspector.Window.FormClosed += (s, e) =>
@@ -162,10 +170,15 @@ namespace Microsoft.Office.Interop.Outlook
         public string Name { get; set; }
         public AddressEntry AddressEntry { get; set; }
 
-        // Resolves the name to a one-off SMTP entry.
+        // Resolves the name to the session's Exchange user when it is one of the user's SMTP proxy addresses, else to a one-off SMTP entry.
         public bool Resolve()
         {
-            AddressEntry = new AddressEntry { Type = "SMTP", Address = Name, ID = BitConverter.ToString(Encoding.UTF8.GetBytes(Name)).Replace("-", "") };
+            AddressEntry user = _Application.Current.Session.CurrentUser.AddressEntry;
+            if (user.Type == "EX" && user.PropertyAccessor.Properties.TryGetValue("http://schemas.microsoft.com/mapi/proptag/0x800F101E", out object proxies)
+                && ((string[])proxies).Any(p => string.Compare(p, "smtp:" + Name, true) == 0))
+                AddressEntry = user;
+            else
+                AddressEntry = new AddressEntry { Type = "SMTP", Address = Name, ID = BitConverter.ToString(Encoding.UTF8.GetBytes(Name)).Replace("-", "") };
             return true;
         }
     }
@@ -262,12 +275,13 @@ namespace Microsoft.Office.Interop.Outlook
         public object CurrentItem { get; internal set; }
     }
 
-    // The inspector's window: the left subpane and a Send button.
+    // The inspector's window: the left subpane and a Send button; and whether it composes its item or shows it to read.
     public class Inspector : _Inspector
     {
         public readonly Form Window = new Form { Text = "Meeting", Size = new System.Drawing.Size(640, 400) };
         public readonly Panel LeftSubpane = new Panel { Dock = DockStyle.Left, Width = 260 };
         public readonly Button SendButton = new Button { Text = "Send", Location = new System.Drawing.Point(280, 16) };
+        public bool Compose { get; internal set; }
 
         public Inspector()
         {

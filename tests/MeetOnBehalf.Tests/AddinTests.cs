@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using MeetOnBehalf;
 using Microsoft.Office.Interop.Outlook;
@@ -18,7 +17,7 @@ public class AddinTests : IDisposable
     const string SentRepresentingAddress = "http://schemas.microsoft.com/mapi/proptag/0x0065001F";
     const string SentRepresentingType = "http://schemas.microsoft.com/mapi/proptag/0x0064001F";
     const string SentRepresentingEntryId = "http://schemas.microsoft.com/mapi/proptag/0x00410102";
-    const string SkypeMeetingKey = _Application.AddinsKey + @"\UCAddin.LyncAddin.1";
+    static readonly string[] SkypeMeetingKeys = new[] { "UCAddin.LyncAddin.1", "UCAddin.LyncAddin.1.64", "UCAddin.LyncAddin.2" }.Select(p => _Application.AddinsKey + @"\" + p).ToArray();
     static readonly string[] Proxies = { "SMTP:john.smith@contoso.com", "smtp:sales@contoso.com", "smtp:jsmith@contoso.com", "X500:/o=Contoso/cn=jsmith" };
 
     Microsoft.Office.Interop.Outlook.Application outlook;
@@ -31,7 +30,8 @@ public class AddinTests : IDisposable
     public void Dispose()
     {
         AddinModule.AddinUnregister(typeof(AddinModule));
-        Registry.CurrentUser.DeleteSubKeyTree(SkypeMeetingKey, false);
+        foreach (string key in SkypeMeetingKeys)
+            Registry.CurrentUser.DeleteSubKeyTree(key, false);
         foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
             form.Dispose();
     }
@@ -41,6 +41,8 @@ public class AddinTests : IDisposable
         AddressEntry user = new AddressEntry
         {
             Type = "EX",
+            Address = "/o=Contoso/cn=jsmith",
+            ID = "00DC5A",
             AddressEntryUserType = OlAddressEntryUserType.olExchangeUserAddressEntry,
             ExchangeUser = new _ExchangeUser { PrimarySmtpAddress = "john.smith@contoso.com" },
         };
@@ -92,9 +94,15 @@ public class AddinTests : IDisposable
     }
 
     [Fact]
-    public void AnSmtpAccountGivesItsOwnAddressAloneAndSkypeMeetingIsSeen()
+    public void AnSmtpAccountGivesItsOwnAddressAloneAndSkypeMeetingIsSeenUnderEachProgId()
     {
-        Registry.CurrentUser.CreateSubKey(SkypeMeetingKey).Dispose();
+        foreach (string key in SkypeMeetingKeys.Skip(1))
+        {
+            Registry.CurrentUser.CreateSubKey(key).Dispose();
+            Assert.True(StartOutlook(ExchangeUser()).blnSkypeMeetingAddinInstalled, key);
+            Registry.CurrentUser.DeleteSubKeyTree(key);
+        }
+        Registry.CurrentUser.CreateSubKey(SkypeMeetingKeys[0]).Dispose();
         AddinModule addin = StartOutlook(new AddressEntry { Type = "SMTP", Address = "jane@example.org" });
         Assert.Equal("jane@example.org", addin.sDefaultAddress);
         Assert.True(addin.blnSkypeMeetingAddinInstalled);
@@ -143,7 +151,7 @@ public class AddinTests : IDisposable
         MeetingItem sent = outlook.Send(inspector);
         Assert.Equal("sales@contoso.com", sent.PropertyAccessor.GetProperty(SentRepresentingAddress));
         Assert.Equal("SMTP", sent.PropertyAccessor.GetProperty(SentRepresentingType));
-        Assert.Equal(Encoding.UTF8.GetBytes("sales@contoso.com"), sent.PropertyAccessor.GetProperty(SentRepresentingEntryId));
+        Assert.Equal(new byte[] { 0x00, 0xDC, 0x5A }, sent.PropertyAccessor.GetProperty(SentRepresentingEntryId));
         Assert.Equal(new[] { "anna@fabrikam.com", "ben@fabrikam.com" }, sent.Recipients.Select(r => r.Name));
     }
 
@@ -166,7 +174,7 @@ public class AddinTests : IDisposable
     [Fact]
     public void WithSkypeMeetingTheFormOfAnOnlineMeetingIsShownWhenTheMessageComesBack()
     {
-        Registry.CurrentUser.CreateSubKey(SkypeMeetingKey).Dispose();
+        Registry.CurrentUser.CreateSubKey(SkypeMeetingKeys[0]).Dispose();
         StartOutlook(ExchangeUser());
         Inspector online = outlook.NewMeeting("Online");
         ((AppointmentItem)online.CurrentItem).UserProperties.Add("SkypeTeamsMeetingUrl", OlUserPropertyType.olText).Value = "https://meet.example.org/1";
@@ -178,6 +186,14 @@ public class AddinTests : IDisposable
         FormOf(plain).Hide();
         System.Windows.Forms.Application.DoEvents();
         Assert.False(FormOf(plain).Visible);
+
+        Exception error = null;
+        System.Threading.ThreadExceptionEventHandler record = (s, e) => error = e.Exception;
+        System.Windows.Forms.Application.ThreadException += record;
+        outlook.Open((AppointmentItem)online.CurrentItem, false);
+        System.Windows.Forms.Application.DoEvents();
+        System.Windows.Forms.Application.ThreadException -= record;
+        Assert.Null(error);
     }
 
     [Fact]
