@@ -442,15 +442,10 @@ namespace MeetOnBehalf
                 Microsoft.Office.Interop.Outlook.Inspector oInspector = (Microsoft.Office.Interop.Outlook.Inspector)inspector;
                 if (oInspector != null)
                 {
-                    object o = (oInspector as Microsoft.Office.Interop.Outlook._Inspector).CurrentItem;
-
-                    Microsoft.Office.Interop.Outlook.AppointmentItem oAppt = o as Microsoft.Office.Interop.Outlook.AppointmentItem;
+                    Microsoft.Office.Interop.Outlook.AppointmentItem oAppt = (oInspector as Microsoft.Office.Interop.Outlook._Inspector).CurrentItem as Microsoft.Office.Interop.Outlook.AppointmentItem;
                     if (oAppt != null)
                     {
-                        if (oAppt != null)
-                        {
-                            this.SendMessage((int)uModifyApppointmentDL);
-                        }
+                        this.SendMessage((int)uModifyApppointmentDL);
                     }
                 }
             }
